@@ -1,0 +1,8 @@
+// A stand-in for the Unity engine: a UI text.
+namespace UnityEngine.UI
+{
+    public class Text : Component
+    {
+        public string text = "";
+    }
+}
