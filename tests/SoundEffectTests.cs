@@ -1,0 +1,39 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class SoundEffectTests
+{
+    [Theory]
+    [InlineData(typeof(Blaster), "Blaster")]
+    [InlineData(typeof(Confirm_Cancel), "Confirm Cancel")]
+    [InlineData(typeof(Explosion), "Explosion")]
+    [InlineData(typeof(Flamethrower), "Flamethrower")]
+    [InlineData(typeof(Metal_Impact), "Metal Impact")]
+    [InlineData(typeof(Rocket_Launcher), "Rocket Launcher")]
+    public void PlaySFXPlaysItsOwnClipOnceWithinTheVolumeAndPitchRange(Type type, string clipName)
+    {
+        foreach (string mode in new[] { "Sequential", "Shuffle" })
+        {
+            Game.Load("TitleScene");
+            var go = new GameObject("Sound");
+            dynamic sfx = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
+            sfx.minVolume = 0.4f;
+            sfx.maxVolume = 0.6f;
+            sfx.maxPitchVariation = 0.5f;
+            type.GetField("playingMode").SetValue(sfx, Enum.Parse(type.GetField("playingMode").FieldType, mode));
+            Game.Run(0.02f);
+
+            sfx.PlaySFX();
+            AudioSource source = go.GetComponent<AudioSource>();
+            Assert.Equal(clipName, source.clip.name);
+            Assert.Contains("Sound: " + clipName, Game.output.ToString());
+            Assert.InRange(source.volume, 0.4f, 0.6f);
+            Assert.InRange(source.pitch, Mathf.Pow(2f, -0.5f), Mathf.Pow(2f, 0.5f));
+            Game.Run(source.clip.length - 0.1f);
+            Assert.NotNull(go.GetComponent<AudioSource>());
+            Game.Run(0.1f);
+            Assert.Null(go.GetComponent<AudioSource>());
+        }
+    }
+}
