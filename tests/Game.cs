@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -10,7 +11,7 @@ using Xunit;
 // Drives the stand-in as the host program does, through the scenes that example/ builds.
 static class Game
 {
-    public static StringWriter output;
+    static StringWriter s_Output;
 
     public static void Load(string sceneName)
     {
@@ -19,8 +20,29 @@ static class Game
         Input.SetAxisRaw("Vertical", 0f);
         SceneManager.LoadScene(sceneName);
         Engine.Frame();
-        output = new StringWriter();
-        System.Console.SetOut(output);
+        s_Output = new StringWriter();
+        System.Console.SetOut(s_Output);
+    }
+
+    // GameScene with no enemies spawning, once the Player has entered.
+    public static Player StartGame()
+    {
+        Load("GameScene");
+        Find<EnemyGenerator>().stateTime = float.MaxValue;
+        Run(1.1f);
+        return Find<Player>();
+    }
+
+    public static GameObject Enemy(Vector3 position, float speed)
+    {
+        GameObject enemy = Spawn(Find<EnemyGenerator>().enemy, position);
+        enemy.GetComponent<Enemy>().enemySpeed = speed;
+        return enemy;
+    }
+
+    public static GameObject Spawn(GameObject prefab, Vector3 position)
+    {
+        return Object.Instantiate(prefab, position, default(Quaternion));
     }
 
     public static void Run(float seconds)
@@ -39,5 +61,10 @@ static class Game
     public static GameObject[] All(string name)
     {
         return Engine.objects.Where(go => go.name == name).ToArray();
+    }
+
+    public static int Played(string clipName)
+    {
+        return Regex.Matches(s_Output.ToString(), "^Sound: " + clipName + "$", RegexOptions.Multiline).Count;
     }
 }

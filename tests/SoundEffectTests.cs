@@ -11,7 +11,7 @@ public class SoundEffectTests
     [InlineData(typeof(Flamethrower), "Flamethrower")]
     [InlineData(typeof(Metal_Impact), "Metal Impact")]
     [InlineData(typeof(Rocket_Launcher), "Rocket Launcher")]
-    public void PlaySFXPlaysItsOwnClipOnceWithinTheVolumeAndPitchRange(Type type, string clipName)
+    public void PlaySFXPlaysItsOwnClipWithinTheVolumeAndPitchRangeUntilTheClipEnds(Type type, string clipName)
     {
         foreach (string mode in new[] { "Sequential", "Shuffle" })
         {
@@ -27,7 +27,7 @@ public class SoundEffectTests
             sfx.PlaySFX();
             AudioSource source = go.GetComponent<AudioSource>();
             Assert.Equal(clipName, source.clip.name);
-            Assert.Contains("Sound: " + clipName, Game.output.ToString());
+            Assert.Equal(1, Game.Played(clipName));
             Assert.InRange(source.volume, 0.4f, 0.6f);
             Assert.InRange(source.pitch, Mathf.Pow(2f, -0.5f), Mathf.Pow(2f, 0.5f));
             Game.Run(source.clip.length - 0.1f);
