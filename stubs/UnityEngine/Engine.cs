@@ -1,5 +1,6 @@
 // A stand-in for the Unity engine: the player loop. Engine is not Unity's; it holds the few calls the host program and the tests drive the stand-in with.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -43,6 +44,7 @@ namespace UnityEngine
             Send("FixedUpdate");
             Step();
             Send("Update");
+            // A coroutine resumes once its wait has passed, and stops with its object.
             foreach (Coroutine coroutine in s_Coroutines.ToArray())
             {
                 if (!coroutine.m_Owner.gameObject.m_Live || (coroutine.m_Due <= s_Time + k_Epsilon && !Advance(coroutine)))
@@ -90,7 +92,7 @@ namespace UnityEngine
             s_Destroys.Add((obj, s_Time + t));
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, System.Collections.IEnumerator routine)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             var coroutine = new Coroutine { m_Owner = owner, m_Routine = routine };
             if (Advance(coroutine))
@@ -112,7 +114,7 @@ namespace UnityEngine
 
         static MonoBehaviour[] Scripts()
         {
-            return s_Objects.ToArray().SelectMany(go => go.GetComponents<MonoBehaviour>()).ToArray();
+            return s_Objects.SelectMany(go => go.GetComponents<MonoBehaviour>()).ToArray();
         }
 
         static void Send(string message)
@@ -137,7 +139,7 @@ namespace UnityEngine
         static void Step()
         {
             var colliders = new List<Collider>();
-            foreach (GameObject go in s_Objects.ToArray())
+            foreach (GameObject go in s_Objects)
             {
                 Rigidbody body = go.GetComponent<Rigidbody>();
                 if (body != null)
