@@ -36,11 +36,12 @@ public static class Scenes
         hitEffect.AddComponent<Metal_Impact>();
         hitEffect.AddComponent<HitEffect>();
 
-        GameObject playerShot = Body("PlayerShot", "PlayerShot", 0.2f);
+        GameObject playerShot = Body("PlayerShot", "PlayerShot");
+        Box(playerShot, 0.2f);
         playerShot.AddComponent<Blaster>();
         playerShot.AddComponent<PlayerShot>().hitEffect = hitEffect;
 
-        GameObject player = Body("Player", "Player", 0f);
+        GameObject player = Body("Player", "Player");
         player.AddComponent<Renderer>();
         Box(player, 1f);
         Player playerScript = player.AddComponent<Player>();
@@ -53,15 +54,18 @@ public static class Scenes
         initPlayer.AddComponent<Renderer>();
         initPlayer.AddComponent<InitPlayer>().playerObject = player;
 
-        GameObject enemyShot = Body("EnemyShot", "EnemyShot", 0.3f);
+        GameObject enemyShot = Body("EnemyShot", "EnemyShot");
+        Box(enemyShot, 0.3f);
         enemyShot.AddComponent<Flamethrower>();
         enemyShot.AddComponent<EnemyShot>();
 
-        GameObject enemyRocket = Body("EnemyRocket", "EnemyShot", 0.4f);
+        GameObject enemyRocket = Body("EnemyRocket", "EnemyShot");
+        Box(enemyRocket, 0.4f);
         enemyRocket.AddComponent<Rocket_Launcher>();
         enemyRocket.AddComponent<EnemyRocket>();
 
-        GameObject enemy = Body("Enemy", "Enemy", 1f);
+        GameObject enemy = Body("Enemy", "Enemy");
+        Box(enemy, 1f);
         Enemy enemyScript = enemy.AddComponent<Enemy>();
         enemyScript.shotGameObject = enemyShot;
         enemyScript.shotRocket = enemyRocket;
@@ -91,16 +95,12 @@ public static class Scenes
         manager.scoreText = new GameObject("Score").AddComponent<Text>();
     }
 
-    // A prefab with its tag, a Rigidbody and, when a size is given, a trigger box.
-    static GameObject Body(string name, string tag, float size)
+    // A prefab with its tag and a Rigidbody.
+    static GameObject Body(string name, string tag)
     {
         GameObject prefab = Engine.Prefab(name);
         prefab.tag = tag;
         prefab.AddComponent<Rigidbody>();
-        if (size > 0f)
-        {
-            Box(prefab, size);
-        }
         return prefab;
     }
 
