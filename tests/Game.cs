@@ -55,7 +55,7 @@ static class Game
 
     public static T Find<T>()
     {
-        return Engine.objects.Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null);
+        return (T)(object)Object.FindObjectOfType(typeof(T));
     }
 
     public static GameObject[] All(string name)

@@ -47,14 +47,14 @@ namespace UnityEngine
             // A coroutine resumes once its wait has passed, and stops with its object.
             foreach (Coroutine coroutine in s_Coroutines.ToArray())
             {
-                if (!coroutine.m_Owner.gameObject.m_Live || (coroutine.m_Due <= s_Time + k_Epsilon && !Advance(coroutine)))
+                if (!coroutine.m_Owner.gameObject.m_Live || (Due(coroutine.m_Due) && !Advance(coroutine)))
                 {
                     s_Coroutines.Remove(coroutine);
                 }
             }
             Send("LateUpdate");
-            var due = s_Destroys.FindAll(d => d.due <= s_Time + k_Epsilon);
-            s_Destroys.RemoveAll(d => d.due <= s_Time + k_Epsilon);
+            var due = s_Destroys.FindAll(d => Due(d.due));
+            s_Destroys.RemoveAll(d => Due(d.due));
             foreach (var d in due)
             {
                 if (d.obj is GameObject go)
@@ -100,6 +100,11 @@ namespace UnityEngine
                 s_Coroutines.Add(coroutine);
             }
             return coroutine;
+        }
+
+        static bool Due(double time)
+        {
+            return time <= s_Time + k_Epsilon;
         }
 
         static bool Advance(Coroutine coroutine)
