@@ -36,4 +36,23 @@ public class SoundEffectTests
             Assert.Null(go.GetComponent<AudioSource>());
         }
     }
+
+    // Unity does not order the Start of two scripts on one object.
+    [Theory]
+    [InlineData(typeof(HitEffect), typeof(Metal_Impact), "Metal Impact")]
+    [InlineData(typeof(PlayerShot), typeof(Blaster), "Blaster")]
+    [InlineData(typeof(EnemyShot), typeof(Flamethrower), "Flamethrower")]
+    [InlineData(typeof(EnemyRocket), typeof(Rocket_Launcher), "Rocket Launcher")]
+    public void AScriptThatStartsBeforeItsSoundPlayerStillPlaysTheSound(Type script, Type sound, string clipName)
+    {
+        Game.Load("TitleScene");
+        var go = new GameObject("Source");
+        go.AddComponent<Rigidbody>();
+        foreach (Type type in new[] { script, sound })
+        {
+            typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
+        }
+        Game.Run(0.02f);
+        Assert.Equal(1, Game.Played(clipName));
+    }
 }

@@ -17,8 +17,8 @@ public class Blaster : MonoBehaviour
  
 private int lastIndex = -1;
  
-// Start is called before the first frame update
-void Start()
+// Awake is called when the script instance is being loaded, before any Start
+void Awake()
 {
 audioClips = new AudioClip[1];
 audioClips[0] = Resources.Load<AudioClip>("Blaster");

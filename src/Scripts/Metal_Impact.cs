@@ -16,7 +16,7 @@ public class Metal_Impact : MonoBehaviour {
 
 	private int lastIndex = -1;
 
-	private void Start () {
+	private void Awake () {
 		audioClips = new AudioClip [1];
 		audioClips [0] = Resources.Load<AudioClip> ("Metal Impact");
 	}

@@ -85,6 +85,16 @@ namespace UnityEngine
         {
             go.m_Live = true;
             s_Objects.Add(go);
+            foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
+            {
+                Awake(script);
+            }
+        }
+
+        // Awake comes as a script goes live, before any Start.
+        internal static void Awake(MonoBehaviour script)
+        {
+            Send(script, "Awake");
         }
 
         internal static void Destroy(Object obj, float t)

@@ -21,10 +21,10 @@ namespace UnityEngine
             return Instantiate(original, original.transform.position, original.transform.rotation);
         }
 
-        // A live copy: new components of the same types in the same order, their public fields copied.
+        // A live copy: new components of the same types in the same order, their public fields copied, then awoken.
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            var copy = new GameObject(original.name);
+            var copy = new GameObject(original.name, false);
             copy.tag = original.tag;
             copy.transform.position = position;
             copy.transform.rotation = rotation;
@@ -36,6 +36,7 @@ namespace UnityEngine
                     field.SetValue(clone, field.GetValue(component));
                 }
             }
+            Engine.Add(copy);
             return copy;
         }
 
@@ -70,6 +71,10 @@ namespace UnityEngine
         {
             component.gameObject = this;
             m_Components.Add(component);
+            if (m_Live && component is MonoBehaviour script)
+            {
+                Engine.Awake(script);
+            }
             return component;
         }
 
