@@ -30,7 +30,8 @@ public class SoundEffectTests
             Assert.Equal(1, Game.Played(clipName));
             Assert.InRange(source.volume, 0.4f, 0.6f);
             Assert.InRange(source.pitch, Mathf.Pow(2f, -0.5f), Mathf.Pow(2f, 0.5f));
-            Game.Run(source.clip.length - 0.1f);
+            // A pitch below 1 slows playback, so the clip lasts longer.
+            Game.Run(source.clip.length / source.pitch - 0.05f);
             Assert.NotNull(go.GetComponent<AudioSource>());
             Game.Run(0.1f);
             Assert.Null(go.GetComponent<AudioSource>());

@@ -68,7 +68,7 @@ audioClips[0] = Resources.Load<AudioClip>("Confirm Cancel");
 
 		audioSource.Play();
 		if ( !audioSource.loop ) {
-			UnityEngine.Object.Destroy( audioSource, audioClips[lastIndex].length );
+			UnityEngine.Object.Destroy( audioSource, audioClips[lastIndex].length / audioSource.pitch );
 		}
 	}
  

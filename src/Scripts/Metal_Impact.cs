@@ -50,7 +50,7 @@ public class Metal_Impact : MonoBehaviour {
 		newAudioSource.clip = audioClips [lastIndex];
 		newAudioSource.Play ();
 		if (!newAudioSource.loop) {
-			Destroy (newAudioSource, audioClips [lastIndex].length);
+			Destroy (newAudioSource, audioClips [lastIndex].length / newAudioSource.pitch);
 		}
 	}
 

@@ -50,7 +50,7 @@ public class Rocket_Launcher : MonoBehaviour {
 		newAudioSource.clip = audioClips [lastIndex];
 		newAudioSource.Play ();
 		if (!newAudioSource.loop) {
-			Destroy (newAudioSource, audioClips [lastIndex].length);
+			Destroy (newAudioSource, audioClips [lastIndex].length / newAudioSource.pitch);
 		}
 	}
 
