@@ -60,7 +60,7 @@ audioClips[0] = Resources.Load<AudioClip>("Explosion");
  
 		AudioSource audioSource = gameObject.AddComponent<AudioSource>();
  
-		audioSource.pitch = (float)Mathf.Pow( 2,( maxPitchVariation * ( 2f * ( UnityEngine.Random.value ) - 1f ) ) );
+		audioSource.pitch = Mathf.Pow( 2,( maxPitchVariation * ( 2f * ( UnityEngine.Random.value ) - 1f ) ) );
 		audioSource.volume = minVolume + ( maxVolume - minVolume ) * UnityEngine.Random.value;
 
 		audioSource.loop = false;
