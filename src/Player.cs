@@ -40,7 +40,7 @@ public class Player : MonoBehaviour
 
         float x = Input.GetAxisRaw("Horizontal");
         float y = Input.GetAxisRaw("Vertical");
-        bool fire1 = Input.GetButtonDown("Fire3");
+        bool fire3 = Input.GetButtonDown("Fire3");
 
         Vector3 v = new Vector3(playerSpeed * x, 0, playerSpeed * y);
         m_Rigidbody.velocity = v;
@@ -54,7 +54,7 @@ public class Player : MonoBehaviour
             gameObject.transform.eulerAngles = normalPosture;
         }
 
-        if (fire1 == true && isShooting == false) {
+        if (fire3 == true && isShooting == false) {
             StartCoroutine("Shot");
         }
 
