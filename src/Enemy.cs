@@ -60,8 +60,7 @@ public class Enemy : MonoBehaviour
                     break;
             }
         }
-        Vector3 v = new Vector3(xSpeed, 0, zSpeed);
-        m_Rigidbody.velocity = v;
+        m_Rigidbody.velocity = new Vector3(xSpeed, 0, zSpeed);
         if (random.Next(0, 100) == 0 && isShooting == false) {
 
             if (random.Next(0, 10) < 4)

@@ -28,8 +28,7 @@ public class EnemyShot : MonoBehaviour
         if (player != null && isFocusing && currentTime < seekTime) {
             var playerPos = player.GetComponent<Rigidbody>().position;
             var targetPos = m_Rigidbody.position - playerPos;
-            var targetPos_distance = targetPos.magnitude;
-            targetPos /= targetPos_distance;
+            targetPos /= targetPos.magnitude;
             var cross = Vector3.Cross(speedHead, targetPos);
             cross *= 3.14f;
             if (cross.y > maxAngularVelocitySpeed) {
@@ -47,8 +46,7 @@ public class EnemyShot : MonoBehaviour
         }
 
         speedHead = transform.forward;
-        Vector3 v = speedHead / speedHead.magnitude * shotSpeed * -1.0f;
-        m_Rigidbody.velocity = v;
+        m_Rigidbody.velocity = speedHead / speedHead.magnitude * shotSpeed * -1.0f;
     }
 
 

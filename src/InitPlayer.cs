@@ -21,8 +21,7 @@ public class InitPlayer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        var v = new Vector3(0, 0, playerSpeed);
-        m_Rigidbody.velocity = v;
+        m_Rigidbody.velocity = new Vector3(0, 0, playerSpeed);
         currentTime += Time.deltaTime;
         if (currentTime > stateTime) {
             Quaternion q = gameObject.transform.rotation;

@@ -42,8 +42,7 @@ public class Player : MonoBehaviour
         float y = Input.GetAxisRaw("Vertical");
         bool fire3 = Input.GetButtonDown("Fire3");
 
-        Vector3 v = new Vector3(playerSpeed * x, 0, playerSpeed * y);
-        m_Rigidbody.velocity = v;
+        m_Rigidbody.velocity = new Vector3(playerSpeed * x, 0, playerSpeed * y);
         if (x == 1) {
             gameObject.transform.eulerAngles = rightPosture;
         }
