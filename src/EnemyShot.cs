@@ -41,7 +41,7 @@ public class EnemyShot : MonoBehaviour
         }
         else {
             // Stop
-            m_Rigidbody.angularVelocity = new Vector3(0f, 0f, 0f);
+            m_Rigidbody.angularVelocity = Vector3.zero;
             isFocusing = false;
         }
 
